@@ -28,6 +28,8 @@ public class CWheelChecker : MonoBehaviour
 	
 	void OnCollisionEnter2D(Collision2D coll)
 	{
+		RCharacter.instance.m_isGrounded++;
+
 		// if collision came too late then don't process anything
 		if(RCharacter.instance.m_eState==RGAME_STATE.DIE)
 		{
@@ -108,5 +110,10 @@ public class CWheelChecker : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	void OnCollisionExit2D(Collision2D coll)
+	{
+		RCharacter.instance.m_isGrounded--;
 	}
 }

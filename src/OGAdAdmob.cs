@@ -24,7 +24,7 @@ public class OGAdAdmob : OGAdBase {
 			adPos = AdPosition.BottomLeft;
 		} else if(ogAdPosition == OGAdPosition.BottomRight) {
 			adPos = AdPosition.BottomRight;
-		} else if(ogAdPosition == OGAdPosition.Top) {
+		} else if(ogAdPosition == OGAdPosition.TopCentered) {
 			adPos = AdPosition.Top;
 		} else if(ogAdPosition == OGAdPosition.TopLeft) {
 			adPos = AdPosition.TopLeft;

@@ -8,7 +8,7 @@ public class OGNativeAppStoreSample : MonoBehaviour
 		// The handler is subscribed before the store opens, and every click adds one more
 		// subscription.
 		Singleton<OGNativeAppStore>.Instance.onAppStoreCloseDelegate += PerformStoreCloseProcess;
-		Singleton<OGNativeAppStore>.Instance.OpenAppStore("840066184",
+		Singleton<OGNativeAppStore>.Instance.OpenInAppAppStore("840066184",
 		                                                  "com.rentelor.noone");
 	}
 

@@ -14,7 +14,7 @@ public class OGNativeDeepLinkSample : MonoBehaviour
 
 	public void DetectAppButtonClicked()
 	{
-		bool DetectFound = Singleton<OGNativeDeepLink>.Instance.DetectApp(bundleId);
+		bool DetectFound = Singleton<OGNativeDeepLink>.Instance.DetectApp(null, bundleId);
 		// Needs detectGameButton assigned with a Text in its children; the label then reads YES or
 		// NO.
 		detectGameButton.GetComponentInChildren<Text>().text = string.Format("Detect App: [{0}]", (DetectFound ? "YES" : "NO"));
@@ -22,7 +22,7 @@ public class OGNativeDeepLinkSample : MonoBehaviour
 
 	public void OpenAppButtonClicked()
 	{
-		Singleton<OGNativeDeepLink>.Instance.OpenApp(bundleId);
+		Singleton<OGNativeDeepLink>.Instance.OpenApp(null, bundleId);
 	}
 
 	public class OGConstant

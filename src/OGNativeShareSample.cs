@@ -19,12 +19,12 @@ public class OGNativeShareSample : MonoBehaviour
 	{
 		Debug.Log("2: Share clicked");
 		// Shares whatever the last TakeScreenshot call captured, so take a screenshot first.
-		Singleton<OGNativeShare>.Instance.ShareWithLastScreenshot(ShareMsg);
+		Singleton<OGNativeShare>.Instance.ShareWithLastScreenshot(ShareMsg, null);
 	}
 
 	public void TakeScreenshotAndShareButtonClicked()
 	{
 		Debug.Log("Take Screenshot And Share clicked");
-		Singleton<OGNativeShare>.Instance.TakeScreenshotAndShare(ShareMsg);
+		Singleton<OGNativeShare>.Instance.TakeScreenshotAndShare(ShareMsg, null);
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using P31;
-using OG;
+using static OG;
 using P31.ThirdParty.LitJson;
 
 public class OGRoot : Singleton<OGRoot>

@@ -17,7 +17,7 @@ public class RLevelManager : MonoBehaviour
 
     /// <summary>
     /// Each entry supplies one pool name per difficulty through GetDifficulty. Callers index this
-    /// list with (int)type - 1, so element 0 must match the enum value 1 of RCHUNKOBSTACLE_TYPE and
+    /// list with (int)type - 1, so element 0 must match the enum value 1 of
     /// RPLATFORM_TYPE.
     /// </summary>
     public List<RPLATFORM> m_listPlatform;
@@ -588,7 +588,7 @@ public class RLevelManager : MonoBehaviour
     public GameObject GetObstacleObject(RCHUNKOBSTACLE obstacleData, int difficulty)
     {
         string platformName = string.Empty;
-        if (obstacleData.type == RCHUNKOBSTACLE_TYPE.RANDOM)
+        if (obstacleData.type == RPLATFORM_TYPE.RANDOM)
         {
             platformName = m_listPlatform[Random.Range(0, m_listPlatform.Count)].GetDifficulty(difficulty);
         }

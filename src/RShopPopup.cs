@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using OG;
+using static OG;
 public class RShopPopup : OPopupScene , IEndDragHandler, IDragHandler 
 {
     

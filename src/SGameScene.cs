@@ -19,11 +19,21 @@ public class SGameScene : OGameScene
     /// </summary>
     public override void OnButtonDown(OButton button) 
     {
-        Character.instance.OnButtonDown(button);
+        RCharacter.instance.OnButtonDown(button);
     }
     
     public override void OnButtonUp(OButton button) 
     {
-        Character.instance.OnButtonUp(button);
+        RCharacter.instance.OnButtonUp(button);
+    }
+
+    public override void OnKeycodeEscape()
+    {
+        RCharacter.instance.OnKeycodeEscape();
+    }
+
+    public override void OnScenePause(bool paused)
+    {
+        RCharacter.instance.OnScenePause(paused);
     }
 }

@@ -96,7 +96,8 @@ public enum RGAME_STATE
     STOP,
     ONAIR,
     DYING,
-    DIE
+    DIE,
+    INACTIVE
 }
 /// <summary>
 /// The lane types are not in lane-count order, so do not compare them numerically.

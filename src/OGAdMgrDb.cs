@@ -1,0 +1,4 @@
+public class OGAdMgrDb
+{
+    public bool isDisableBannerAndInterstitial;
+}

@@ -1,0 +1,5 @@
+public class OGCrossSell : Singleton<OGCrossSell>
+{
+    public void ShowFullAdIfConditionsAndTimingOk() { }
+    public void DisableFullAd() { }
+}

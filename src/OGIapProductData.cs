@@ -1,0 +1,6 @@
+public class OGIapProductData
+{
+    public string productId;
+    public bool isConsumable;
+    public string price;
+}

@@ -1,0 +1,4 @@
+public class OGNativeAlert : Singleton<OGNativeAlert>
+{
+    public delegate void OnAlertDismissedDelegate(int buttonIndex);
+}
