@@ -4,10 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class EngineTests
+public class EngineTests : SceneTest
 {
-    public EngineTests() { Loop.Clear(); }
-
     [Fact]
     public void FadeInFadesFromTransparentToItsTargetOverItsTime()
     {

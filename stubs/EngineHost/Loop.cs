@@ -111,8 +111,12 @@ namespace EngineHost
         // A new empty scene: every object destroyed, time, input, tweens and assets reset.
         public static void Clear()
         {
-            foreach (GameObject go in GameObject.s_all.ToArray())
-                if (go.transform.parent == null) Object.Destroy(go);
+            // Gone at once, with no messages: nothing of the old scene runs again.
+            foreach (GameObject go in GameObject.s_all)
+            {
+                go.m_destroyed = true;
+                foreach (Component c in go.m_components) c.m_destroyed = true;
+            }
             GameObject.s_all.Clear();
             MonoBehaviour.s_all.Clear();
             Resources.s_assets.Clear();
