@@ -369,7 +369,7 @@ public class RLevelManager : MonoBehaviour
             float max = pole + box + rotate + curve + gap;
 
             // The float Random.Range is inclusive at both ends. The <= tests give each bucket its
-            // own upper edge, and anything above pole+box+rotate+gap falls into bucket 4.
+            // own upper edge, and anything above pole+box+rotate+gap falls into the curve bucket.
             float random = Random.Range(0, max);
 
             int chunk = 0;
@@ -383,7 +383,7 @@ public class RLevelManager : MonoBehaviour
             }
             else if (random <= pole + box + rotate)
             {
-                chunk = 2;
+                chunk = 4;
             }
             else if (random <= pole + box + rotate + gap)
             {
@@ -391,11 +391,9 @@ public class RLevelManager : MonoBehaviour
             }
             else
             {
-                chunk = 4;
+                chunk = 2;
             }
 
-            // The weight names do not match the cases below: bucket 2 (rotate weight) picks curve
-            // combinations, and bucket 4 (curve weight) picks rotate combinations.
             zone = chunk;
         }
 
