@@ -119,7 +119,8 @@ public class BikeScene
             car.speed = -1500f - 250f * i;
             car.price = prices[i];
             car.score = scores[i];
-            car.m_unlockIndex = i;
+            // The unlock order of the results screen's progress bar; the starter bike is not in it.
+            car.m_unlockIndex = i - 1;
             c.m_listCar.Add(car);
         }
 

@@ -85,7 +85,11 @@ namespace UnityEngine
 
     public class Sprite : Object { }
 
-    public class AudioClip : Object { }
+    // A blank clip: it sounds for length seconds.
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
 
     public class AudioSource : Behaviour
     {
@@ -94,11 +98,17 @@ namespace UnityEngine
         public float pitch = 1f;
         public float volume = 1f;
         public bool mute;
-        public bool isPlaying { get; private set; }
+        bool m_playing;
+        float m_startTime;
 
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { clip = oneShot; isPlaying = true; }
+        // A clip that does not loop ends after its length of real time.
+        public bool isPlaying
+        {
+            get { return m_playing && (loop || clip == null || Time.realtimeSinceStartup - m_startTime < clip.length); }
+        }
+
+        public void Play() { m_playing = true; m_startTime = Time.realtimeSinceStartup; }
+        public void Stop() { m_playing = false; }
     }
 
     public class Texture2D : Object
@@ -210,6 +220,9 @@ namespace UnityEngine
         {
             return s_click != null && s_click == text;
         }
+
+        public static void Label(string text) { }
+        public static void Space(float pixels) { }
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
