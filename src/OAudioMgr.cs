@@ -2,33 +2,32 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays clips on AudioSource channels of its object: two music channels (BGM, BGM2) and as many
-/// sound-effect channels as are playing at once.
+/// Plays clips on AudioSource channels of its object: channel 0 is BGM (the game loops the engine
+/// sound there and pitches it with SetSFXPitch(0, ...)), channel 1 is BGM2, and each sound effect
+/// takes the first free channel after them, a new one when all are playing.
 /// </summary>
 public class OAudioMgr : Singleton<OAudioMgr>
 {
-    AudioSource m_bgm;
-    AudioSource m_bgm2;
-    readonly List<AudioSource> m_listSFX = new List<AudioSource>();
+    readonly List<AudioSource> m_listChannels = new List<AudioSource>();
     bool m_isEnabled = true;
 
-    AudioSource NewChannel()
+    AudioSource Channel(int index)
     {
-        AudioSource source = gameObject.AddComponent<AudioSource>();
-        source.mute = !m_isEnabled;
-        return source;
+        while (m_listChannels.Count <= index)
+        {
+            AudioSource source = gameObject.AddComponent<AudioSource>();
+            source.mute = !m_isEnabled;
+            m_listChannels.Add(source);
+        }
+        return m_listChannels[index];
     }
 
     AudioSource FreeSFXChannel()
     {
-        foreach (AudioSource source in m_listSFX)
-        {
-            if (!source.isPlaying)
-                return source;
-        }
-        AudioSource added = NewChannel();
-        m_listSFX.Add(added);
-        return added;
+        int index = 2;
+        while (Channel(index).isPlaying)
+            index++;
+        return m_listChannels[index];
     }
 
     void Play(AudioSource source, AudioClip clip, bool loop, float pitch)
@@ -51,16 +50,12 @@ public class OAudioMgr : Singleton<OAudioMgr>
 
     public void PlayBGM(AudioClip clip, bool loop)
     {
-        if (m_bgm == null)
-            m_bgm = NewChannel();
-        Play(m_bgm, clip, loop, 1f);
+        Play(Channel(0), clip, loop, 1f);
     }
 
     public void PlayBGM2(AudioClip clip, bool loop)
     {
-        if (m_bgm2 == null)
-            m_bgm2 = NewChannel();
-        Play(m_bgm2, clip, loop, 1f);
+        Play(Channel(1), clip, loop, 1f);
     }
 
     /// <summary>
@@ -68,7 +63,7 @@ public class OAudioMgr : Singleton<OAudioMgr>
     /// </summary>
     public void Stop(AudioClip clip)
     {
-        foreach (AudioSource source in GetComponents<AudioSource>())
+        foreach (AudioSource source in m_listChannels)
         {
             if (source.clip == clip)
                 source.Stop();
@@ -77,14 +72,16 @@ public class OAudioMgr : Singleton<OAudioMgr>
 
     public void SetSFXPitch(int channel, float pitch)
     {
-        if (channel < m_listSFX.Count)
-            m_listSFX[channel].pitch = pitch;
+        Channel(channel).pitch = pitch;
     }
 
+    /// <summary>
+    /// Mutes or unmutes every channel, those added later included; what plays goes on playing.
+    /// </summary>
     public void SetEnabledAll(bool isEnabled)
     {
         m_isEnabled = isEnabled;
-        foreach (AudioSource source in GetComponents<AudioSource>())
+        foreach (AudioSource source in m_listChannels)
             source.mute = !isEnabled;
     }
 }

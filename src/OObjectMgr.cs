@@ -15,13 +15,7 @@ public class OObjectMgr : Singleton<OObjectMgr>
     {
         if (!m_pools.ContainsKey(objectName))
         {
-            GameObject prefab = Resources.Load(objectName) as GameObject;
-            if (prefab == null)
-            {
-                Debug.LogError("OObjectMgr: no prefab named " + objectName);
-                return;
-            }
-            m_prefabs[objectName] = prefab;
+            m_prefabs[objectName] = Resources.Load(objectName) as GameObject;
             m_parents[objectName] = parent;
             m_pools[objectName] = new List<GameObject>();
         }
@@ -43,11 +37,6 @@ public class OObjectMgr : Singleton<OObjectMgr>
 
     public GameObject Spawn2D(string objectName, Vector2 position)
     {
-        if (!m_pools.ContainsKey(objectName))
-        {
-            Debug.LogError("OObjectMgr: no pool named " + objectName);
-            return null;
-        }
         GameObject spawned = m_pools[objectName].Find(item => !item.activeSelf) ?? NewCopy(objectName);
         spawned.transform.position = new Vector3(position.x, position.y, spawned.transform.position.z);
         spawned.SetActive(true);
