@@ -1,3 +1,4 @@
 public class OGStatsDb
 {
+    public int appTimeInSeconds;
 }

@@ -5,7 +5,7 @@ namespace P31.ThirdParty.LitJson
 {
     public static class JsonMapper
     {
-        public static T ToObject<T>(string json) { return LitJson.JsonMapper.ToObject<T>(json); }
-        public static string ToJson(object obj) { return LitJson.JsonMapper.ToJson(obj); }
+        public static T ToObject<T>(string json) { return global::LitJson.JsonMapper.ToObject<T>(json); }
+        public static string ToJson(object obj) { return global::LitJson.JsonMapper.ToJson(obj); }
     }
 }
