@@ -137,8 +137,9 @@ public class BikeHost
     {
         RCharacter c = Scene.Character;
         List<string> calls = Android.Phone.Calls;
+        string lastCalls = string.Join("; ", calls.GetRange(Math.Max(0, calls.Count - 3), Math.Min(3, calls.Count)));
         return string.Format("state={0} score={1} coins={2} total={3} best={4} screen={5} banner={6} calls=[{7}]",
             c.m_eState, c.m_currentScore, c.m_currentCoins, OG.Datastore.db.TotalCoins, OG.Datastore.db.highscore,
-            Screen(), OG.AdMgr.IsShowingBannerAd ? "on" : "off", string.Join("; ", calls.GetRange(Math.Max(0, calls.Count - 3), Math.Min(3, calls.Count))));
+            Screen(), OG.AdMgr.IsShowingBannerAd ? "on" : "off", lastCalls.Replace("\n", " "));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 
 // The start: builds the game's scene, then runs the commands from stdin or a file, one per line.
+// A command naming nothing shown is an error: it ends a script, while typed commands go on.
 public static class Program
 {
     public static int Main(string[] args)
@@ -11,7 +12,18 @@ public static class Program
         string line;
         while ((line = input.ReadLine()) != null)
         {
-            string output = host.Do(line);
+            string output;
+            try
+            {
+                output = host.Do(line);
+            }
+            catch (ArgumentException e)
+            {
+                Console.WriteLine("error: " + e.Message);
+                if (args.Length > 0)
+                    return 1;
+                continue;
+            }
             if (output == null)
                 break;
             if (output.Length > 0)
