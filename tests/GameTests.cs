@@ -132,7 +132,10 @@ public class GameTests : SceneTest
         Run("click Character ShopButton");
         Assert.Equal("shop", m_host.Screen());
         Text unlock = m_host.Scene.Shop.m_textUnlockLabel;
-        Run("drag -5", "click RShopPopup PlayButton");
+        Assert.Equal(Rider.m_listCar[0].name, m_host.Scene.Shop.m_carNameText.text);
+        Run("drag -5");
+        Assert.Equal(Rider.m_listCar[1].name, m_host.Scene.Shop.m_carNameText.text);
+        Run("click RShopPopup PlayButton");
         Assert.Equal("Not Yet Available To Buy", unlock.text);
         Run("drag -5", "click RShopPopup PlayButton");
         Assert.Equal("Reach 10 Score To Unlock", unlock.text);
@@ -188,8 +191,14 @@ public class GameTests : SceneTest
 
         Run("tap btn_about");
         Assert.Equal("about", m_host.Screen());
+        int coins = Db.TotalCoins;
+        EngineHost.Loop.ClickGUI("Backdoor");
+        EngineHost.Loop.ClickGUI(" Earn 100 coin");
+        Assert.Equal(coins + 100, Db.TotalCoins);
         Run("tap btn_about_back");
         Assert.Equal("home", m_host.Screen());
+        EngineHost.Loop.ClickGUI(" Earn 100 coin");
+        Assert.Equal(coins + 100, Db.TotalCoins);
 
         Run("tap btn_tuner", "tap playspeed_up", "tap torque_up", "tap btn_back");
         Assert.Equal("home", m_host.Screen());
