@@ -23,6 +23,8 @@ public class BikeHost
     {
         string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return string.Empty;
+        // The player closes a full-screen ad before doing anything else.
+        foreach (GoogleMobileAds.Api.InterstitialAd ad in GoogleMobileAds.Api.InterstitialAd.Shown.ToArray()) ad.Close();
         string arg = words.Length > 1 ? words[1] : null;
         switch (words[0])
         {

@@ -6,13 +6,5 @@ namespace CUDLR
     [AttributeUsage(AttributeTargets.Method)]
     public class CommandAttribute : Attribute
     {
-        public string m_command;
-        public string m_help;
-
-        public CommandAttribute(string cmd, string help)
-        {
-            m_command = cmd;
-            m_help = help;
-        }
     }
 }

@@ -6,6 +6,5 @@ namespace P31.ThirdParty.LitJson
     public static class JsonMapper
     {
         public static T ToObject<T>(string json) { return global::LitJson.JsonMapper.ToObject<T>(json); }
-        public static string ToJson(object obj) { return global::LitJson.JsonMapper.ToJson(obj); }
     }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
     public class Collider2D : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class Collision2D
@@ -80,7 +79,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Color backgroundColor;
-        public float orthographicSize = 5f;
     }
 
     public class Sprite : Object { }
@@ -96,7 +94,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1f;
-        public float volume = 1f;
         public bool mute;
         bool m_playing;
         float m_startTime;

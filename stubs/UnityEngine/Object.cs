@@ -39,8 +39,6 @@ namespace UnityEngine
             else obj.m_destroyed = true;
         }
 
-        public static void DontDestroyOnLoad(Object obj) { }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in GameObject.s_all.ToArray())
@@ -154,13 +152,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>() where T : class
         {
             List<T> list = new List<T>();
@@ -218,10 +209,8 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -254,8 +243,6 @@ namespace UnityEngine
                 Messages.Send(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

@@ -19,28 +19,22 @@ namespace UnityEngine
     public static class Debug
     {
         public static readonly List<string> log = new List<string>();
-        public static bool echo;
 
         static void Write(string kind, object message)
         {
             string line = kind + message;
             log.Add(line);
             if (log.Count > 500) log.RemoveAt(0);
-            if (echo) Console.Error.WriteLine(line);
         }
 
         public static void Log(object message) { Write("", message); }
         public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-        public static void LogWarning(object message) { Write("warning: ", message); }
         public static void LogError(object message) { Write("error: ", message); }
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
 
     public static class Application
     {
         public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "bike-game-data");
     }
 
@@ -50,7 +44,7 @@ namespace UnityEngine
         public static int height = 1136;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
