@@ -162,47 +162,39 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction { }
+    public class WaitForEndOfFrame { }
 
     // A running coroutine: the loop steps it by what it last yielded.
-    public class Coroutine : YieldInstruction
+    public class Coroutine
     {
         internal readonly IEnumerator routine;
-        internal readonly MonoBehaviour owner;
         internal float waitUntil;
         internal bool waitEndOfFrame;
-        internal Coroutine waitFor;
         internal bool done;
         internal int steppedFrame;
 
-        internal Coroutine(IEnumerator routine, MonoBehaviour owner) { this.routine = routine; this.owner = owner; }
+        internal Coroutine(IEnumerator routine) { this.routine = routine; }
 
         internal void Step()
         {
             waitEndOfFrame = false;
-            waitFor = null;
             waitUntil = 0f;
             steppedFrame = Time.frameCount;
             if (done || !routine.MoveNext()) { done = true; return; }
             object y = routine.Current;
             if (y is WaitForSeconds) waitUntil = Time.time + ((WaitForSeconds)y).seconds;
             else if (y is WaitForEndOfFrame) waitEndOfFrame = true;
-            else if (y is Coroutine) waitFor = (Coroutine)y;
-            else if (y is IEnumerator) waitFor = owner.StartCoroutine((IEnumerator)y);
         }
 
         internal bool Ready(bool endOfFrame)
         {
             if (done) return false;
-            if (waitFor != null) return waitFor.done && !endOfFrame;
             if (waitEndOfFrame) return endOfFrame;
             return !endOfFrame && Time.frameCount > steppedFrame && Time.time >= waitUntil;
         }

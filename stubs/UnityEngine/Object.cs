@@ -31,12 +31,10 @@ namespace UnityEngine
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && m_destroyed); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
+        // Only assets (a texture) are destroyed here.
         public static void Destroy(Object obj)
         {
-            if (IsNull(obj)) return;
-            if (obj is GameObject) ((GameObject)obj).DestroyTree();
-            else if (obj is Component) ((Component)obj).DestroyComponent();
-            else obj.m_destroyed = true;
+            if (!IsNull(obj)) obj.m_destroyed = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -190,16 +188,6 @@ namespace UnityEngine
             foreach (Component c in m_components.ToArray())
                 if (c is MonoBehaviour && !c.m_destroyed) Messages.Send(c, methodName, value);
         }
-
-        internal void DestroyTree()
-        {
-            foreach (Transform child in transform.m_children.ToArray()) child.gameObject.DestroyTree();
-            if (activeInHierarchy) Deactivate();
-            foreach (Component c in m_components) c.m_destroyed = true;
-            if (transform.parent != null) transform.parent.m_children.Remove(transform);
-            m_destroyed = true;
-            s_all.Remove(this);
-        }
     }
 
     public class Component : Object
@@ -214,18 +202,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
         internal virtual void OnActivated() { m_awoken = true; }
         internal virtual void OnDeactivated() { }
-
-        internal void DestroyComponent()
-        {
-            if (this is Transform) return;
-            if (gameObject.activeInHierarchy) OnDeactivated();
-            m_destroyed = true;
-            gameObject.m_components.Remove(this);
-        }
     }
 
     public class Behaviour : Component
@@ -271,14 +250,11 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Coroutine co = new Coroutine(routine, this);
+            Coroutine co = new Coroutine(routine);
             m_coroutines.Add(co);
             co.Step();
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine) { m_coroutines.Remove(routine); if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine co in m_coroutines) co.done = true; m_coroutines.Clear(); }
     }
 
     // Calls a message on a component by name, private methods included, as Unity does.
@@ -297,8 +273,6 @@ namespace UnityEngine
             s_cache[key] = found;
             return found;
         }
-
-        internal static bool Has(Component c, string name) { return Find(c.GetType(), name) != null; }
 
         internal static void Send(Component c, string name, object arg)
         {
