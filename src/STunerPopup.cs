@@ -13,24 +13,18 @@ public class STunerPopup : OPopupScene
 	public OLabel m_labelValues;
 	public int m_isPlayModeFixed;
 
-	readonly Dictionary<string, float> m_values = new Dictionary<string, float>();
-
 	/// <summary>
-	/// Takes the tuned values from the lists set in the scene; a name not listed reads as 1.
+	/// Shows the values the scene set; a name not listed reads as 1.
 	/// </summary>
 	public void StartTuner()
 	{
-		m_values.Clear();
-		for (int i = 0; i < m_listNames.Count; i++)
-		{
-			m_values[m_listNames[i]] = m_listValues[i];
-		}
+		ShowValues();
 	}
 
 	public float GetFloat(string valueName)
 	{
-		float value;
-		return m_values.TryGetValue(valueName, out value) ? value : 1f;
+		int index = m_listNames.IndexOf(valueName);
+		return index < 0 ? 1f : m_listValues[index];
 	}
 
 	public override void OnEnable()
@@ -42,14 +36,11 @@ public class STunerPopup : OPopupScene
 	void ShowValues()
 	{
 		string text = string.Empty;
-		foreach (KeyValuePair<string, float> pair in m_values)
+		for (int i = 0; i < m_listNames.Count; i++)
 		{
-			text += pair.Key + " " + pair.Value.ToString("0.00") + "\n";
+			text += m_listNames[i] + " " + m_listValues[i].ToString("0.00") + "\n";
 		}
-		if (m_labelValues != null)
-		{
-			m_labelValues.UpdateLabel(text);
-		}
+		m_labelValues.UpdateLabel(text);
 	}
 
 	public override void OnButtonUp(OButton button)
@@ -59,12 +50,12 @@ public class STunerPopup : OPopupScene
 			Singleton<OGameMgr>.Instance.HidePopup();
 			return;
 		}
-		foreach (string valueName in m_listNames)
+		for (int i = 0; i < m_listNames.Count; i++)
 		{
-			if (button.m_buttonId == valueName + "_up")
-				m_values[valueName] = GetFloat(valueName) + m_step;
-			else if (button.m_buttonId == valueName + "_down")
-				m_values[valueName] = GetFloat(valueName) - m_step;
+			if (button.m_buttonId == m_listNames[i] + "_up")
+				m_listValues[i] += m_step;
+			else if (button.m_buttonId == m_listNames[i] + "_down")
+				m_listValues[i] -= m_step;
 		}
 		ShowValues();
 	}
