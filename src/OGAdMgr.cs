@@ -207,7 +207,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 
     public void RefreshBannerIfNeeded()
     {
-    	if (OGConstant.EnableTech && !IsDisableBannerAndInterstitial)
+    	if (OGConstant.EnableTech && !IsDisableBannerAndInterstitial && !m_enableAutoRefreshBanner)
 	    {
     		RefreshBannerIfLongerThan(OG.Remote.Config.OGAdMgrBannerAutoRefreshIntervalInSeconds);
     	}
@@ -615,7 +615,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
     {
     	// DateTime.MinValue makes the first call always pass. Example: with the last refresh at
     	// 10:00:00 and an interval of 30, the next reload is allowed from 10:00:30.
-    	if(!m_enableAutoRefreshBanner && DateTime.Now >= m_lastRefreshBannerDT.AddSeconds(intervalInSeconds))
+    	if(DateTime.Now >= m_lastRefreshBannerDT.AddSeconds(intervalInSeconds))
     	{
     		m_lastRefreshBannerDT = DateTime.Now;
     		OGAdBase currAd = null;
@@ -658,6 +658,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
         {
             string currAdName = string.Empty;
             OGAdBase currAd = null;
+            OGAdBase shownAd = null;
             for (int i = startIndex; i < adList.Length; i++)
             {
                 currAdName = adList[i];
@@ -666,18 +667,20 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
                 if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !didShowInterstitial)
                 {
 					didShowInterstitial = ShowInterstitial(currAd);
+					shownAd = currAd;
                 }
                 
                 currAd = m_chartboost;
                 if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !didShowInterstitial)
                 {
                 	didShowInterstitial = ShowInterstitial(currAd);
+                	shownAd = currAd;
                 }
             }
 
 			if (m_logEnabled && didShowInterstitial)
 			{
-		        Debug.LogFormat("[{0}] Show Interstitial name:{1}", GetType().Name, currAd.AdName);
+		        Debug.LogFormat("[{0}] Show Interstitial name:{1}", GetType().Name, shownAd.AdName);
 		    }
 	    }
 
@@ -735,6 +738,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
         {
             string currAdName = string.Empty;
             OGAdBase currAd = null;
+            OGAdBase shownAd = null;
             for (int i = startIndex; i < adList.Length; i++)
             {
                 currAdName = adList[i];
@@ -743,18 +747,20 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
                 if (currAd !=null && currAdName.CompareTo(currAd.AdName) == 0 && !didShowVideo)
                 {
 					didShowVideo = ShowVideo(currAd);
+					shownAd = currAd;
                 }
 
                 currAd = m_chartboost;
                 if (currAd != null && currAdName.CompareTo(currAd.AdName) == 0 && !didShowVideo)
                 {
                 	didShowVideo = ShowVideo(currAd);
+                	shownAd = currAd;
                 }
+		    }
 
-				if (m_logEnabled && didShowVideo)
-				{
-			        Debug.LogFormat("[{0}] Show Video name:{1}", GetType().Name, m_unity.AdName);
-			    }
+			if (m_logEnabled && didShowVideo)
+			{
+		        Debug.LogFormat("[{0}] Show Video name:{1}", GetType().Name, shownAd.AdName);
 		    }
 	    }
 	}

@@ -39,6 +39,13 @@ public class MonetisationTests : SceneTest
         Loop.Run(60, 1f);
         OG.EngineDmz.HomeScene_OnShow();
         Assert.True(OG.AdMgr.IsShowingBannerAd);
+
+        // The auto refresh reloads the banner after each of its intervals.
+        OGAdBase admob = OG.AdMgr.GetComponentInChildren<OGAdAdmob>();
+        admob.HasBanner = false;
+        OG.AdMgr.StartCoroutine(OG.AdMgr.AutoRefreshBannerCoroutine(30));
+        Loop.Run(31, 1f);
+        Assert.True(admob.HasBanner);
     }
 
     [Fact]
