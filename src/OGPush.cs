@@ -39,8 +39,8 @@ public class OGPush : Singleton<OGPush>, IOGPush
     {
 		var jsonObject = new JSONClass ();
 		jsonObject.Add ("message", new JSONData(message));
-		// Sent as a string using the current culture's number format.
-		jsonObject.Add ("delayTimeInSeconds", new JSONData(delayTimeInSeconds.ToString()));
+		// Sent as a string with a dot as the decimal separator, whatever the phone's locale.
+		jsonObject.Add ("delayTimeInSeconds", new JSONData(delayTimeInSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 		Jni ("ShowLocalPushAfter", jsonObject.ToString());
     }
 

@@ -56,6 +56,12 @@ public class PluginTests : SceneTest
         OGPush.Instance.ShowLocalPushAfter("Come back", 3600d);
         Assert.Contains("com.rentelor.OGPush.Init({\"unityObjectName\":\"OGPush\"})", Phone.Calls);
         Assert.Contains("com.rentelor.OGPush.ShowLocalPushAfter({\"message\":\"Come back\",\"delayTimeInSeconds\":\"3600\"})", Phone.Calls);
+        // A phone whose locale writes a decimal comma still sends a dot.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        OGPush.Instance.ShowLocalPushAfter("Soon", 1.5d);
+        System.Globalization.CultureInfo.CurrentCulture = culture;
+        Assert.Contains("com.rentelor.OGPush.ShowLocalPushAfter({\"message\":\"Soon\",\"delayTimeInSeconds\":\"1.5\"})", Phone.Calls);
 
         OGPush.Instance.LogEnabled = true;
         Debug.log.Clear();
