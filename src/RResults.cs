@@ -65,6 +65,7 @@ public class RResults : MonoBehaviour
 
 		if(RCharacter.instance.hasUnlocked >= 0)
         {
+			LeanTween.cancel(m_animatorObject.gameObject);
 			m_animatorObject.gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 			LeanTween.scale(m_animatorObject.gameObject, new Vector3(0.9f, 0.9f, 0.9f), 0.2f).setLoopPingPong();
 
@@ -214,10 +215,6 @@ public class RResults : MonoBehaviour
 						barPoint = 1f;
 
 					m_objectProgress.transform.localScale = new Vector3(23.08f * barPoint, 0.8f, 1f);
-
-					// Every chosen bike schedules its own ScaleRoutine, so a second match in this
-					// loop starts it twice.
-					LeanTween.delayedCall(0.5f, ScaleRoutine);
 				}
 
 				index++;
@@ -231,6 +228,9 @@ public class RResults : MonoBehaviour
 				m_objectUnlockRoot.SetActive(false);
 
 				targetCurrency = carPrice - gameCurrency;
+
+				// Scheduled once, for the bike the loop settled on.
+				LeanTween.delayedCall(0.5f, ScaleRoutine);
 			}
 			else
             {

@@ -194,6 +194,7 @@ public class RShopPopup : OPopupScene , IEndDragHandler, IDragHandler
         m_objectPlayButton.SetActive(true);
         m_isSuggested = false;
         m_hasBought = true;
+        m_isCrate = false;
 
         
     }
@@ -259,8 +260,8 @@ public class RShopPopup : OPopupScene , IEndDragHandler, IDragHandler
     }
     void Update()
     {
-        // While the crate sequence runs, all scroll snapping and selection is frozen. BuyRoutine
-        // and BackButton clear the flag again.
+        // While the crate sequence runs, all scroll snapping and selection is frozen. BuyRoutine,
+        // BackButton and the next OnEnable clear the flag again.
         if (m_isCrate)
             return;
         // Once a drag has ended and the ScrollRect's horizontal speed drops below 100 units per

@@ -23,6 +23,7 @@ public class RSplash : MonoBehaviour
         // ShowHome twice.
         LeanTween.cancel(gameObject);
         LeanTween.alpha(m_objectTitleTop, 1.0f, 0.2f);
+        LeanTween.alpha(m_objectTitleBot, 1.0f, 0.2f);
         LeanTween.alpha(m_objectBG, 1.0f, 0.2f);
         // m_currentBGIndex must be a valid index into m_listColors, or this throws.
         m_objectBG.GetComponent<SpriteRenderer>().color = m_listColors[RCharacter.instance.m_currentBGIndex];

@@ -59,8 +59,8 @@ public class SimulatedTutorialAnimator : MonoBehaviour {
 	/// Reset the onboard tutorial.
 	/// </summary>
 	public void Reset() {
-		// Stops pending tweens on this object before the state is restored to the first,
-		// non-repeating pass.
+		// Stops pending tweens and delayed calls on this object before the state is restored to
+		// the first, non-repeating pass.
 		LeanTween.cancel(gameObject);
 		m_objectOnScreenButtons.SetActive(true);
 		m_isRepeat = false;
@@ -83,7 +83,7 @@ public class SimulatedTutorialAnimator : MonoBehaviour {
 			// Puts normal speed back, because phase 6 raises timeScale to 1.35 for repeat runs.
 			Time.timeScale = 1;
 			RCharacter.instance.DragZero ();
-			LeanTween.delayedCall(0.4f, Accelerate);
+			LeanTween.delayedCall(gameObject, 0.4f, Accelerate);
 			m_labelTutorial.UpdateLabel("hold to accelerate");
 			break;
 		case 1:
@@ -100,7 +100,7 @@ public class SimulatedTutorialAnimator : MonoBehaviour {
 				m_objectHand.SetActive(false);
 			}
 			RCharacter.instance.Idle();
-			LeanTween.delayedCall(1.4f, Accelerate);
+			LeanTween.delayedCall(gameObject, 1.4f, Accelerate);
 			m_labelTutorial.UpdateLabel("slide back to gain more speed");
 			break;
 		case 3:
@@ -117,7 +117,7 @@ public class SimulatedTutorialAnimator : MonoBehaviour {
 				m_objectHand.SetActive(false);
 			}
 			RCharacter.instance.Idle();
-			LeanTween.delayedCall(1, Accelerate);
+			LeanTween.delayedCall(gameObject, 1, Accelerate);
 			m_labelTutorial.UpdateLabel("hold in midair to flip");
 			break;
 		case 5:
@@ -143,7 +143,7 @@ public class SimulatedTutorialAnimator : MonoBehaviour {
 			RCharacter.instance.Idle();
 			RCharacter.instance.m_currentRotation = 0;
 			tutorialPhase = 0;
-			LeanTween.delayedCall(0.65f, PlayTutorial);
+			LeanTween.delayedCall(gameObject, 0.65f, PlayTutorial);
 			m_objectPlayButton.SetActive(true);
 			m_objectOnScreenButtons.SetActive(false);
 			m_isRepeat = true;

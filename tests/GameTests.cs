@@ -114,8 +114,9 @@ public class GameTests : SceneTest
         GameObject bar = Rider.m_rootResults.GetComponent<RResults>().m_objectProgress;
         Assert.Equal(23.08f * 5 / 50, bar.transform.localScale.x, 2);
 
-        Run("tap btn_retry");
+        Run("tap btn_retry", "tick 0.3");
         Assert.Equal("splash", m_host.Screen());
+        Assert.Equal(1f, Rider.m_scriptSplash.m_objectTitleBot.GetComponent<SpriteRenderer>().color.a);
         Run("tick 3");
         Assert.Equal(RGAME_STATE.START, Rider.m_eState);
         Assert.Equal(0, Rider.m_currentScore);
@@ -147,6 +148,13 @@ public class GameTests : SceneTest
         Assert.Equal("home", m_host.Screen());
         Run("click Character ShopButton", "escape");
         Assert.Equal("home", m_host.Screen());
+
+        // The crate shown for a bike already had and left with play leaves the next shop free to
+        // select.
+        Run("click Character ShopButton");
+        m_host.Scene.Shop.ScrollToCar(0);
+        Run("click RShopPopup PlayButton", "click Character ShopButton", "drag -5");
+        Assert.Equal(Rider.m_listCar[1].name, m_host.Scene.Shop.m_carNameText.text);
     }
 
     [Fact]
@@ -164,6 +172,25 @@ public class GameTests : SceneTest
         Run("click RShopPopup PlayButton", "tick 3");
         Assert.Equal(1, Rider.m_currentCar);
         Assert.Equal(RGAME_STATE.START, Rider.m_eState);
+    }
+
+    [Fact]
+    public void ResultsAimAtOneBikeWhenTwoShareTheNextSlot()
+    {
+        Home();
+        RCharacterCar rival = Rider.m_listCar[2];
+        rival.m_unlockIndex = 0;
+        rival.score = 0;
+        rival.price = 40;
+        RResults results = Rider.m_rootResults.GetComponent<RResults>();
+        GameObject extra = new GameObject("Panel3");
+        extra.SetActive(false);
+        results.m_listOrderExecute.Add(extra);
+        Play();
+        Run("land", "crash", "tick 6");
+        Assert.Equal("results", m_host.Screen());
+        Assert.Equal(rival, Rider.m_currentCarToBuy);
+        Assert.False(extra.activeSelf);
     }
 
     [Fact]
@@ -258,5 +285,11 @@ public class GameTests : SceneTest
         Assert.True(tutorial.m_objectPlayButton.activeSelf);
         Assert.False(tutorial.m_objectOnScreenButtons.activeSelf);
         Assert.Equal(1.35f, Time.timeScale);
+
+        // Reset stops the looping demo and its pending calls.
+        tutorial.Reset();
+        Run("tick 1");
+        Assert.Equal(0, tutorial.tutorialPhase);
+        Assert.Equal(0.4f, tutorial.m_rendererAcc.color.a);
     }
 }

@@ -51,6 +51,7 @@ public static class LeanTween
     public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time) { return Add(gameObject, LTDescr.Kind.MoveLocal, to, time); }
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time) { return Add(gameObject, LTDescr.Kind.MoveLocalX, new Vector3(to, 0, 0), time); }
     public static LTDescr delayedCall(float delayTime, Action callback) { return Add(null, LTDescr.Kind.Delay, Vector3.zero, delayTime).setOnComplete(callback); }
+    public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback) { return Add(gameObject, LTDescr.Kind.Delay, Vector3.zero, delayTime).setOnComplete(callback); }
 
     // Stops every tween on this object at once, without its completion.
     public static void cancel(GameObject gameObject)
