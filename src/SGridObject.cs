@@ -106,7 +106,7 @@ public class SGridObject : MonoBehaviour
     /// </summary>
     void SpawnFinish() 
     {
-        m_isSpawning = true;
+        m_isSpawning = false;
         
         if(m_mustPulsate)
         {

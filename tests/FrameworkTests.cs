@@ -169,6 +169,12 @@ public class FrameworkTests : SceneTest
         tile.Reset();
         Loop.Run(1f);
         Assert.Equal(new Vector3(2, 2, 1), tr.localScale);
+
+        // A finished spawn lets the next pulse through.
+        tile.gameObject.SendMessage("SpawnFinish");
+        tile.Pulsate();
+        Loop.Run(0.3f);
+        Assert.InRange(tr.localScale.x, 2.38f, 2.4f);
     }
 
     [Fact]
