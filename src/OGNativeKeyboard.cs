@@ -22,8 +22,8 @@ public class OGNativeKeyboard : Singleton<OGNativeKeyboard>, IOGNativeKeyboard
 	}
 
 	/// <summary>
-	/// Polls every frame; the keyboard is cleared before the callback runs so a done keyboard is
-	/// handled exactly once.
+	/// Polls every frame; the keyboard and the callback are cleared before the callback runs so a
+	/// done keyboard is handled exactly once.
 	/// </summary>
 	void Update()
 	{
@@ -32,10 +32,11 @@ public class OGNativeKeyboard : Singleton<OGNativeKeyboard>, IOGNativeKeyboard
 			m_keyboard = null;
 
 			if (m_onKeyboardDoneEvent != null) {
-				m_onKeyboardDoneEvent (resultString);
-				// Cleared after invoking, so a callback that opens a new keyboard has its new
-				// callback wiped.
+				// Cleared before invoking, so a callback that opens a new keyboard keeps its new
+				// callback.
+				OnKeyboardDoneEvent onKeyboardDoneEvent = m_onKeyboardDoneEvent;
 				m_onKeyboardDoneEvent = null;
+				onKeyboardDoneEvent (resultString);
 			}
 		}
 	}

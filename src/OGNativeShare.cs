@@ -13,7 +13,7 @@ public class OGNativeShare : Singleton<OGNativeShare>, IOGNativeShare
     /// <summary>
     /// One fixed file, so each new screenshot overwrites the previous one.
     /// </summary>
-    private readonly string screenshotFilePath = Application.persistentDataPath + "/Screenshot.png";
+    private string screenshotFilePath { get { return Application.persistentDataPath + "/Screenshot.png"; } }
 
     void Awake()
     {
