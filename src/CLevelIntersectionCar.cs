@@ -58,6 +58,7 @@ public class CLevelIntersectionCar : MonoBehaviour
 	public void SetValues(int sortingorder, float direction)
 	{
 		m_defaultSortingLayer=sortingorder;
+		m_direction=direction;
 	}
 	
 	public void Reset()

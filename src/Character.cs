@@ -141,6 +141,9 @@ public class Character : MonoBehaviour {
             Score();
         }
         int touch = OInputMgr.Instance.getTouchCount() - 1;
+        if (Application.isEditor == false && touch < 0) {
+            return;
+        }
         if (Application.isEditor == false && Input.GetTouch(touch).phase != TouchPhase.Canceled || (Application.isEditor == true && Input.GetMouseButton(0)) || (Application.isEditor == false && Input.GetTouch(touch).phase == TouchPhase.Began || (Application.isEditor == true && Input.GetMouseButtonDown(0)))) {
             if (OInputMgr.Instance.getTouchPos(touch).x < 0) {
                 if (m_isLeft == false) {

@@ -517,7 +517,7 @@ public class RLevelManager : MonoBehaviour
                 {
                     index = 3;
                 }
-                else if (random <= box + rotate + curve)
+                else if (random <= box + rotate + gap + curve)
                 {
                     index = 4;
                 }
