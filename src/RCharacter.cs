@@ -189,7 +189,7 @@ public class RCharacter : MonoBehaviour
 	public GameObject m_objectSun;
 
 
-	bool n_isBackgroundDark;
+	bool m_isBackgroundDark;
 
 
 	int m_totalCoinsEarnedPerLevel;
@@ -302,7 +302,7 @@ public class RCharacter : MonoBehaviour
 
 
 
-		n_isBackgroundDark = whatToSet.isDark;
+		m_isBackgroundDark = whatToSet.isDark;
 		m_objectSun.transform.localPosition = whatToSet.m_positionSun;
 
 	}
@@ -384,7 +384,7 @@ public class RCharacter : MonoBehaviour
 
 		switch (m_eState) {
 		case RGAME_STATE.ACCELERATE:
-			float pit = 1f;
+			float pitch = 1f;
 
 
 				// m_isGrounded is treated as a count of wheels touching ground; above zero the
@@ -471,12 +471,12 @@ public class RCharacter : MonoBehaviour
 						m_currentPitch = 0.8f;
 					}
 				}
-				pit = 1f + m_currentPitch;
-				if(pit <= 1f){
-					pit = 1f;
+				pitch = 1f + m_currentPitch;
+				if(pitch <= 1f){
+					pitch = 1f;
 				}
 
-				Singleton<OAudioMgr>.Instance.SetSFXPitch(0, pit);
+				Singleton<OAudioMgr>.Instance.SetSFXPitch(0, pitch);
 		break;
 
 		case RGAME_STATE.IDLE:
@@ -515,11 +515,11 @@ public class RCharacter : MonoBehaviour
 
 			//SoundEffectPitch
 
-			pit = 1f + Mathf.Abs(m_rigidbodyWheel.GetComponent<Rigidbody2D>().angularVelocity)/4500f;
-			if(pit <= 1f){
-				pit = 1f;
+			pitch = 1f + Mathf.Abs(m_rigidbodyWheel.GetComponent<Rigidbody2D>().angularVelocity)/4500f;
+			if(pitch <= 1f){
+				pitch = 1f;
 			}
-			Singleton<OAudioMgr>.Instance.SetSFXPitch(0, pit);
+			Singleton<OAudioMgr>.Instance.SetSFXPitch(0, pitch);
 
 
 		break;
@@ -597,7 +597,7 @@ public class RCharacter : MonoBehaviour
 		LeanTween.scale(m_objectAura.gameObject, new Vector3(4f,4f,4f), 0.3f).setOnComplete(CurrencyRoutine).setEase(LeanTweenType.easeInQuad);
 		LeanTween.alpha(m_objectAura.gameObject, 0f, 0.3f).setEase(LeanTweenType.easeInCubic);
 
-		if(n_isBackgroundDark){
+		if(m_isBackgroundDark){
 			m_labelPerfect.GetComponent<TextMesh>().color = m_colorCurrencyLight;
 		}
 		else{
@@ -683,7 +683,7 @@ public class RCharacter : MonoBehaviour
 
 
 				m_labelPerfect.gameObject.SetActive(true);
-				int total = UnityEngine.Random.Range(0,3);
+				int messageIndex = UnityEngine.Random.Range(0,3);
 					m_labelPerfect.UpdateLabel("new best!");
 
 				m_labelPerfect.GetComponent<TextMesh>().color = m_colorScore;
@@ -822,7 +822,7 @@ public class RCharacter : MonoBehaviour
 			m_labelPerfect.gameObject.SetActive(true);
 				m_labelPerfect.UpdateLabel("new best!");
 
-			if(n_isBackgroundDark){
+			if(m_isBackgroundDark){
 				m_labelPerfect.GetComponent<TextMesh>().color = m_colorScoreLight;
 			}
 			else{
@@ -836,16 +836,16 @@ public class RCharacter : MonoBehaviour
 		else{
 			m_labelPerfect.gameObject.SetActive(true);
 
-			int total = UnityEngine.Random.Range(0,3);
-			if(total == 0)
+			int messageIndex = UnityEngine.Random.Range(0,3);
+			if(messageIndex == 0)
 			{
 				m_labelPerfect.UpdateLabel("woops!");
 			}
-			else if(total == 1)
+			else if(messageIndex == 1)
 			{
 				m_labelPerfect.UpdateLabel("oh no!");
 			}
-			else if(total == 2)
+			else if(messageIndex == 2)
 			{
 				m_labelPerfect.UpdateLabel("oh dear!");
 			}
@@ -854,7 +854,7 @@ public class RCharacter : MonoBehaviour
 				m_labelPerfect.UpdateLabel("awww!");
 			}
 
-			if(n_isBackgroundDark){
+			if(m_isBackgroundDark){
 				m_labelPerfect.GetComponent<TextMesh>().color = m_colorScoreLight;
 			}
 			else{
@@ -946,8 +946,6 @@ public class RCharacter : MonoBehaviour
 		// every resume path restores this product.
 		Time.timeScale = m_defaultTimescale*m_scriptTunerPopup.GetFloat("playspeed");
 
-		int currentSave = 1;
-		currentSave = m_currentBGIndex;
 
 		m_currentBGIndex = 1;
 		m_currentDirection = 1f;
