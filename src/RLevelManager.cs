@@ -646,28 +646,28 @@ public class RLevelManager : MonoBehaviour
         }
 
         RCHUNKOBSTACLE_DISTANCE distanceType = obstacleData.distanceType;
-        int type2 = 0;
+        int distanceIndex = 0;
         switch (distanceType)
         {
             case RCHUNKOBSTACLE_DISTANCE.NEAR:
-                type2 = 0;
+                distanceIndex = 0;
                 break;
             case RCHUNKOBSTACLE_DISTANCE.MED:
-                type2 = 1;
+                distanceIndex = 1;
                 break;
             case RCHUNKOBSTACLE_DISTANCE.FAR:
-                type2 = 2;
+                distanceIndex = 2;
                 break;
             case RCHUNKOBSTACLE_DISTANCE.RANDOM:
                 // The integer Random.Range excludes the upper bound, so this yields only 0 or 1,
                 // and CUSTOM below always yields 1.
-                type2 = Random.Range(0, 2);
+                distanceIndex = Random.Range(0, 2);
                 break;
             case RCHUNKOBSTACLE_DISTANCE.CUSTOM:
-                type2 = Random.Range(1, 2);
+                distanceIndex = Random.Range(1, 2);
                 break;
             case RCHUNKOBSTACLE_DISTANCE.CONTROLLEDRANDOM:
-                type2 = GetObstacleDifficulty();
+                distanceIndex = GetObstacleDifficulty();
                 break;
         }
 
@@ -675,14 +675,14 @@ public class RLevelManager : MonoBehaviour
         // MED (1), and exactly 4 it is NEAR (0).
         if (OG.Datastore.db.highscore < 4)
         {
-            type2 = 1;
+            distanceIndex = 1;
         }
         else if (OG.Datastore.db.highscore < 5)
         {
-            type2 = 0;
+            distanceIndex = 0;
         }
 
-        // Clamped to 0.5, so m_difficultySwitchValue ranges from 1.3 down to 0.8. For example,
+        // Clamped to 0.5, so difficultySwitchValue ranges from 1.3 down to 0.8. For example,
         // index 40 with highscore 25 gives 0.2 + 0.25 = 0.45, and a factor of 0.85.
         float rubberBandValue = m_currentIndex / 200f;
 
@@ -692,7 +692,7 @@ public class RLevelManager : MonoBehaviour
             rubberBandValue = 0.5f;
         }
 
-        float m_difficultySwitchValue = 1.3f - rubberBandValue;
+        float difficultySwitchValue = 1.3f - rubberBandValue;
 
         RCHUNKOBSTACLE_SIZE scaleType = obstacleData.scaleType;
         Vector3 scale = Vector2.zero;
@@ -701,10 +701,10 @@ public class RLevelManager : MonoBehaviour
         float smallBigObstacleDifficulty = 1;
 
         float difficultyBigValue = 0.95f;
-        float difficultyStepBigValue = 0.9f * m_difficultySwitchValue;
-        float difficultyMediumValue = 1 * m_difficultySwitchValue;
-        float difficultySmallValue = 0.8f * m_difficultySwitchValue;
-        float difficultySmallMediumValue = 0.9f * m_difficultySwitchValue;
+        float difficultyStepBigValue = 0.9f * difficultySwitchValue;
+        float difficultyMediumValue = 1 * difficultySwitchValue;
+        float difficultySmallValue = 0.8f * difficultySwitchValue;
+        float difficultySmallMediumValue = 0.9f * difficultySwitchValue;
 
         switch (scaleType)
         {
@@ -726,14 +726,14 @@ public class RLevelManager : MonoBehaviour
                 multiplier = difficultySmallValue;
                 // Random.Range(0, 1) on integers is always 0, which forces the NEAR distance for
                 // the smallest obstacles.
-                type2 = Random.Range(0, 1);
+                distanceIndex = Random.Range(0, 1);
                 break;
             case RCHUNKOBSTACLE_SIZE.CONTROLLEDRANDOM:
                 sizeType = GetObstacleSize();
                 if (sizeType == 3)
                 {
                     multiplier = difficultySmallValue;
-                    type2 = Random.Range(0, 1);
+                    distanceIndex = Random.Range(0, 1);
                 }
                 else if (sizeType == 2)
                 {
@@ -749,7 +749,7 @@ public class RLevelManager : MonoBehaviour
                 }
                 break;
             case RCHUNKOBSTACLE_SIZE.RANDOM:
-                if (type2 == 0)
+                if (distanceIndex == 0)
                 {
                     multiplier = Random.Range(difficultySmallMediumValue, difficultyBigValue);
                 }
@@ -779,28 +779,28 @@ public class RLevelManager : MonoBehaviour
         switch (heightType)
         {
             case RCHUNKOBSTACLE_HEIGHT.HIGH:
-                position = tuning.m_listUp[type2];
+                position = tuning.m_listUp[distanceIndex];
                 // Each height band pairs a base offset with a "Random" corner. The chosen offset
-                // is uniform inside that rectangle. The type2 value must index both lists.
-                position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[type2].x), Random.Range(position.y, tuning.m_listUpRandom[type2].y));
+                // is uniform inside that rectangle. The distanceIndex value must index both lists.
+                position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listUpRandom[distanceIndex].y));
                 listType = "m_listUp";
                 break;
 
             case RCHUNKOBSTACLE_HEIGHT.MID:
-                position = tuning.m_listMid[type2];
-                position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[type2].x), Random.Range(position.y, tuning.m_listMidRandom[type2].y));
+                position = tuning.m_listMid[distanceIndex];
+                position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listMidRandom[distanceIndex].y));
                 listType = "m_listMid";
                 break;
 
             case RCHUNKOBSTACLE_HEIGHT.LOW:
-                position = tuning.m_listDown[type2];
-                position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[type2].x), Random.Range(position.y, tuning.m_listDownRandom[type2].y));
+                position = tuning.m_listDown[distanceIndex];
+                position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listDownRandom[distanceIndex].y));
                 listType = "m_listDown";
 
                 break;
             case RCHUNKOBSTACLE_HEIGHT.SUPERLOW:
-                position = tuning.m_listSuperdown[type2];
-                position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[type2].x), Random.Range(position.y, tuning.m_listSuperdownRandom[type2].y));
+                position = tuning.m_listSuperdown[distanceIndex];
+                position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listSuperdownRandom[distanceIndex].y));
                 listType = "m_listSuperdown";
 
                 break;
@@ -809,26 +809,26 @@ public class RLevelManager : MonoBehaviour
                 int random = Random.Range(0, 100);
                 if (random >= 75)
                 {
-                    position = tuning.m_listUp[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[type2].x), Random.Range(position.y, tuning.m_listUpRandom[type2].y));
+                    position = tuning.m_listUp[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listUpRandom[distanceIndex].y));
                     listType = "m_listUp";
                 }
                 else if (random >= 50)
                 {
-                    position = tuning.m_listMid[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[type2].x), Random.Range(position.y, tuning.m_listMidRandom[type2].y));
+                    position = tuning.m_listMid[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listMidRandom[distanceIndex].y));
                     listType = "m_listMid";
                 }
                 else if (random >= 25)
                 {
-                    position = tuning.m_listDown[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[type2].x), Random.Range(position.y, tuning.m_listDownRandom[type2].y));
+                    position = tuning.m_listDown[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listDownRandom[distanceIndex].y));
                     listType = "m_listDown";
                 }
                 else
                 {
-                    position = tuning.m_listSuperdown[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[type2].x), Random.Range(position.y, tuning.m_listSuperdownRandom[type2].y));
+                    position = tuning.m_listSuperdown[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listSuperdownRandom[distanceIndex].y));
                     listType = "m_listSuperdown";
                 }
 
@@ -839,26 +839,26 @@ public class RLevelManager : MonoBehaviour
                 distanceCount = GetObstacleDistance();
                 if (distanceCount == 0)
                 {
-                    position = tuning.m_listUp[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[type2].x), Random.Range(position.y, tuning.m_listUpRandom[type2].y));
+                    position = tuning.m_listUp[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listUpRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listUpRandom[distanceIndex].y));
                     listType = "m_listUp";
                 }
                 else if (distanceCount == 1)
                 {
-                    position = tuning.m_listMid[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[type2].x), Random.Range(position.y, tuning.m_listMidRandom[type2].y));
+                    position = tuning.m_listMid[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listMidRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listMidRandom[distanceIndex].y));
                     listType = "m_listMid";
                 }
                 else if (distanceCount == 2)
                 {
-                    position = tuning.m_listDown[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[type2].x), Random.Range(position.y, tuning.m_listDownRandom[type2].y));
+                    position = tuning.m_listDown[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listDownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listDownRandom[distanceIndex].y));
                     listType = "m_listDown";
                 }
                 else
                 {
-                    position = tuning.m_listSuperdown[type2];
-                    position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[type2].x), Random.Range(position.y, tuning.m_listSuperdownRandom[type2].y));
+                    position = tuning.m_listSuperdown[distanceIndex];
+                    position = new Vector2(Random.Range(position.x, tuning.m_listSuperdownRandom[distanceIndex].x), Random.Range(position.y, tuning.m_listSuperdownRandom[distanceIndex].y));
                     listType = "m_listSuperdown";
                 }
 
@@ -912,12 +912,12 @@ public class RLevelManager : MonoBehaviour
         // to the unrandomised down offset, and below it to up.
         if (m_currentHeight + position.y >= 6)
         {
-            position = tuning.m_listDown[type2];
+            position = tuning.m_listDown[distanceIndex];
             listType = "m_listDown";
         }
         else if (m_currentHeight + position.y < -6)
         {
-            position = tuning.m_listUp[type2];
+            position = tuning.m_listUp[distanceIndex];
             listType = "m_listUp";
         }
 
@@ -932,37 +932,37 @@ public class RLevelManager : MonoBehaviour
             rubberBandValue = 0.2f;
         }
 
-        m_difficultySwitchValue = 1.2f - rubberBandValue;
+        difficultySwitchValue = 1.2f - rubberBandValue;
 
-        float leftDistanceNumberSmall = 4.6f * m_difficultySwitchValue;
-        float smallnRightNumber = 5.5f;
-        float heightMinOne = 17 * m_difficultySwitchValue;
-        float heightMinFirst = 18 * m_difficultySwitchValue;
-        float heightMin = 18.26f * m_difficultySwitchValue;
-        float heightMax = 19 * m_difficultySwitchValue;
-        float heightMedOne = 18.26f * m_difficultySwitchValue;
-        float heightMedFirst = 22 * m_difficultySwitchValue;
+        float leftDistanceNumberSmall = 4.6f * difficultySwitchValue;
+        float smallRightNumber = 5.5f;
+        float heightMinOne = 17 * difficultySwitchValue;
+        float heightMinFirst = 18 * difficultySwitchValue;
+        float heightMin = 18.26f * difficultySwitchValue;
+        float heightMax = 19 * difficultySwitchValue;
+        float heightMedOne = 18.26f * difficultySwitchValue;
+        float heightMedFirst = 22 * difficultySwitchValue;
         RCHUNKOBSTACLE_SIZE gapDistanceType = obstacleData.gapDistanceType;
         switch (gapDistanceType)
         {
             case RCHUNKOBSTACLE_SIZE.SMALL:
                 if (platform.m_rootTopGap)
-                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallnRightNumber), (Random.Range(heightMinOne, heightMinFirst)), 0);
+                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallRightNumber), (Random.Range(heightMinOne, heightMinFirst)), 0);
                 break;
 
             case RCHUNKOBSTACLE_SIZE.MEDIUM:
                 if (platform.m_rootTopGap)
-                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallnRightNumber), (Random.Range(heightMin, heightMax)), 0);
+                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallRightNumber), (Random.Range(heightMin, heightMax)), 0);
                 break;
 
             case RCHUNKOBSTACLE_SIZE.BIG:
                 if (platform.m_rootTopGap)
-                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallnRightNumber), (Random.Range(heightMedOne, heightMedFirst)), 0);
+                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallRightNumber), (Random.Range(heightMedOne, heightMedFirst)), 0);
                 break;
 
             case RCHUNKOBSTACLE_SIZE.RANDOM:
                 if (platform.m_rootTopGap)
-                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallnRightNumber), (Random.Range(heightMinOne, heightMinFirst)), 0);
+                    platform.m_rootTopGap.transform.localPosition = new Vector3(Random.Range(leftDistanceNumberSmall, smallRightNumber), (Random.Range(heightMinOne, heightMinFirst)), 0);
                 break;
 
             case RCHUNKOBSTACLE_SIZE.CUSTOM:
@@ -975,7 +975,7 @@ public class RLevelManager : MonoBehaviour
 
         // FAR spacing uses its own factor that grows from 0.7 up to 1.0. At index 30 or more it
         // reaches 1.0, since 30/100 = 0.3.
-        if (type2 >= 2)
+        if (distanceIndex >= 2)
         {
             rubberBandValue = (m_currentIndex / 100f) + (0.3f * GetRubberBandDifficulty());
             if (rubberBandValue >= 0.3f)
@@ -983,15 +983,15 @@ public class RLevelManager : MonoBehaviour
                 rubberBandValue = 0.3f;
             }
 
-            m_difficultySwitchValue = 0.7f + rubberBandValue;
+            difficultySwitchValue = 0.7f + rubberBandValue;
         }
 
         // Advances the cursor to the next obstacle's start, scaled by whichever difficulty factor
         // is current.
-        m_currentHeight += position.y * m_difficultySwitchValue;
-        m_currentWidth += position.x * m_difficultySwitchValue;
+        m_currentHeight += position.y * difficultySwitchValue;
+        m_currentWidth += position.x * difficultySwitchValue;
 
-        string debugMessages = "Obstacle Diff : " + type2 + ", List Type : " + listType + " Position : " + position + " Diff Multiplier : " + m_difficultySwitchValue + " Chunkcount "
+        string debugMessages = "Obstacle Diff : " + distanceIndex + ", List Type : " + listType + " Position : " + position + " Diff Multiplier : " + difficultySwitchValue + " Chunkcount "
             + m_currentObstacleChunkIndex + ", Size "
             + sizeType + ", Obstacle Data : " + obstacleData.type + " Name : " + obstacleObject + " Height : " + heightType;
 
@@ -1650,8 +1650,8 @@ public class RLevelManager : MonoBehaviour
             }
             else
             {
-                int type2 = m_listHeightType[m_currentIndex];
-                if (type2 == 99)
+                int heightType = m_listHeightType[m_currentIndex];
+                if (heightType == 99)
                 {
                     int random = Random.Range(0, 100);
                     if (random >= 65)
@@ -1667,15 +1667,15 @@ public class RLevelManager : MonoBehaviour
                         platformData = m_listDown[difficulty + plank];
                     }
                 }
-                else if (type2 == -1)
+                else if (heightType == -1)
                 {
                     platformData = m_listDown[difficulty + plank];
                 }
-                else if (type2 == 0)
+                else if (heightType == 0)
                 {
                     platformData = m_listMid[difficulty + plank];
                 }
-                else if (type2 == 1)
+                else if (heightType == 1)
                 {
                     platformData = m_listUp[difficulty + plank];
                 }
