@@ -343,7 +343,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 		{
     		if (m_db == null)
 	        {
-	            m_db = OG.Datastore.GetModel<OGAdMgrDb>() as OGAdMgrDb;
+	            m_db = OG.Datastore.GetModel<OGAdMgrDb>();
 	        }
 			return m_db.isDisableBannerAndInterstitial;
 		}
@@ -352,7 +352,7 @@ public class OGAdMgr : Singleton<OGAdMgr>, IOGAdMgr
 		{
     		if (m_db == null)
 	        {
-	            m_db = OG.Datastore.GetModel<OGAdMgrDb>() as OGAdMgrDb;
+	            m_db = OG.Datastore.GetModel<OGAdMgrDb>();
 	        }
 			// Any assignment stores true and writes the model to disk, so once set the flag stays
 			// on, including across launches.

@@ -197,7 +197,7 @@ public class RResults : MonoBehaviour
 				if(c.m_unlockIndex == setIndex && c.score <= 0 && !c.unlocked && c.price < maxPrice && c.price > RCharacter.instance.m_currentCarPrice - 1)
                 {
 					m_labelToGo.UpdateLabel(gameCurrency + "/" + c.price + " TO NEW BIKE");
-					pricePercentage = (float)gameCurrency / (float)c.price;
+					pricePercentage = gameCurrency / c.price;
 					carPrice = c.price;
 					currentCar = c;
 
@@ -210,7 +210,7 @@ public class RResults : MonoBehaviour
 					maxPrice = c.price;
 
 					// The bar starts at the coins held before this round and is capped at full.
-					float barPoint = (float)RCharacter.instance.m_previousCurrency / (float)carPrice;
+					float barPoint = (float)RCharacter.instance.m_previousCurrency / carPrice;
 					if (barPoint >= 1f)
 						barPoint = 1f;
 
@@ -251,7 +251,7 @@ public class RResults : MonoBehaviour
 
 	private void ScaleRoutine()
     {
-		float barPoint = (float)RCharacter.instance.m_previousCurrency / (float)carPrice;
+		float barPoint = (float)RCharacter.instance.m_previousCurrency / carPrice;
 		if (barPoint >= 1f)
 			barPoint = 1f;
 
