@@ -35,15 +35,14 @@ public class OGGoogleAnalytics : Singleton<OGGoogleAnalytics>
             Debug.Log("trackingID " + trackingID);
         }
 
-        GameObject gameObject = null;
-        gameObject = new GameObject();
-        gameObject.AddComponent<GoogleAnalyticsV4>();
+        GameObject trackerObject = new GameObject();
+        trackerObject.AddComponent<GoogleAnalyticsV4>();
 
-        gameObject.name = "~" + typeof(GoogleAnalyticsV4).ToString();
+        trackerObject.name = "~" + typeof(GoogleAnalyticsV4).ToString();
         // Parented under the singleton's object so the tracker is destroyed along with it.
-        gameObject.transform.parent = base.gameObject.transform;
+        trackerObject.transform.parent = gameObject.transform;
 
-        m_analytics = gameObject.GetComponent<GoogleAnalyticsV4>();
+        m_analytics = trackerObject.GetComponent<GoogleAnalyticsV4>();
 
         // One tracking code serves iOS, Android and every other platform.
         m_analytics.IOSTrackingCode = trackingID;

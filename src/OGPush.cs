@@ -23,8 +23,7 @@ public class OGPush : Singleton<OGPush>, IOGPush
 
 	public bool HasPushPermissionIOS()
 	{
-		bool res = false;
-		return res;
+		return false;
 	}
 
 	public void AskPushPermissionIOS()
